@@ -48,11 +48,11 @@ namespace KendoDropdownBooleanBug.Controllers
             // Both rows share Id 5, so Id does not tell the two rows apart.
             model2.Id = 5;
 
-            var yourModel = new List<InnerBugModel>();
-            yourModel.Add(model1);
-            yourModel.Add(model2);
+            var rows = new List<InnerBugModel>();
+            rows.Add(model1);
+            rows.Add(model2);
 
-            return Json(yourModel.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
+            return Json(rows.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
         }
 
         /// <summary>
